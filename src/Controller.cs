@@ -552,8 +552,11 @@ namespace RATDWS {
         /// </summary>
         private void Event_FactoryReset(object sender, EventArgs e)
         {
-            // Called even in factory mode, where m_programming was never created.
-            m_programming.Reset();
+            // Factory mode never creates m_programming.
+            if (false == IsFactorySetting)
+            {
+                m_programming.Reset();
+            }
         }
 
         /// <summary>
@@ -602,8 +605,12 @@ namespace RATDWS {
         private void Event_LanguageChanged(NoArgs args)
         {
             this.ApplyLocalizationStrings();
-            // The update control carries its own strings, so it is relocalised separately.
-            this.m_update.ApplyLocalizationStrings();
+            // The update control carries its own strings, so it is relocalised separately; factory
+            // mode never creates it.
+            if (false == IsFactorySetting)
+            {
+                this.m_update.ApplyLocalizationStrings();
+            }
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 namespace RATDWS {
 
     using RATDWS;
+    using Saitek.Branding.Mainstream.Services.Hardware;
     using Saitek.Devices;
     using Saitek.RATPro;
 

@@ -4,10 +4,10 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Pr0fileEditorForms;
-using Zalvazo.Branding.Mainstream.Profiles;
-using Zalvazo.ProfileControl.StoredProfiles;
-using Zalvazo.CustomArgs;
-using Zalvazo.Devices;
+using Saitek.Branding.Mainstream.Profiles;
+using Saitek.ProfileControl.StoredProfiles;
+using Saitek.CustomArgs;
+using Saitek.Devices;
 using RATDWS.Pages.Programming.PMW3389;
 
 namespace RATDWS.Pages.Programming
@@ -94,9 +94,9 @@ namespace RATDWS.Pages.Programming
             }
         }
 
-        public Zalvazo.Branding.Mainstream.Programming ProgrammingParent { private get; set; }
+        public Saitek.Branding.Mainstream.Programming ProgrammingParent { private get; set; }
 
-        private Zalvazo.Devices.ProfileDevice ProfileDevice
+        private Saitek.Devices.ProfileDevice ProfileDevice
         {
             get { return RatDWSInterface.Instance.ProfileDevice; }
         }
@@ -119,13 +119,13 @@ namespace RATDWS.Pages.Programming
             ApplyLocalizationStrings();
 
             // register for the language changed event
-            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguagedChanged);
+            Saitek.ProfileEvents.EventsInstance.Events.LanguageChanged.Register(Event_LanguagedChanged);
         }
 
         public void Uninitialize()
         {
             // un-register for the language changed event
-            Zalvazo.ProfileEvents.EventsInstance.Events.LanguageChanged.Unregister(Event_LanguagedChanged);
+            Saitek.ProfileEvents.EventsInstance.Events.LanguageChanged.Unregister(Event_LanguagedChanged);
         }
 
         public void ApplyLocalizationStrings()
@@ -133,6 +133,7 @@ namespace RATDWS.Pages.Programming
             // buttons
             w_apply.Content = Localize.Apply.ToUpper();
             w_reset.Content = Localize.Reset.ToUpper();
+            w_profileIndicator.Content = Localize.Profile.ToUpper();
         }
 
         /// <summary>
@@ -144,7 +145,7 @@ namespace RATDWS.Pages.Programming
             RatDWSInterface.Instance.ButtonFor = 1;
 
             // write to all the profiles and then write to the device
-            Zalvazo.Branding.Mainstream.Mainstream.Instance.ExplorerHiddenAutoApply();
+            Saitek.Branding.Mainstream.Mainstream.Instance.ExplorerHiddenAutoApply();
         }
 
         /// <summary>
@@ -172,15 +173,15 @@ namespace RATDWS.Pages.Programming
         /// programmable sections can change for one control. The dictionary key selects the section
         /// in the profile, and roles other than command and directional are left unchanged.
         /// </summary>
-        private void Event_SetProgrammableSectionCommand(SaiNode.Schema.SD.ControlProgrammable control, Zalvazo.ProfileControl.StoredProfiles.Profile profile)
+        private void Event_SetProgrammableSectionCommand(SaiNode.Schema.SD.ControlProgrammable control, Saitek.ProfileControl.StoredProfiles.Profile profile)
         {
-            foreach (KeyValuePair<int, Zalvazo.RATPro.ControlAssignment> kvp in RatDWSInterface.Instance.ControlAssignments)
+            foreach (KeyValuePair<int, Saitek.RATPro.ControlAssignment> kvp in RatDWSInterface.Instance.ControlAssignments)
             {
                 if (kvp.Value.Id != control.Hid)
                     continue;
 
                 int ControlAssignmentKey = kvp.Key;
-                Zalvazo.RATPro.ControlAssignment ControlAssignmentValue = kvp.Value;
+                Saitek.RATPro.ControlAssignment ControlAssignmentValue = kvp.Value;
 
                 switch (ControlAssignmentValue.Role)
                 {
@@ -199,9 +200,9 @@ namespace RATDWS.Pages.Programming
         /// The Toggle bit is set for a latched control and cleared otherwise, and the other section
         /// flags are kept. As above, every assignment that matches the Hid is updated.
         /// </summary>
-        private void Event_SetProgrammableSectionFlag(SaiNode.Schema.SD.ControlButton control, Zalvazo.ProfileControl.StoredProfiles.Profile profile)
+        private void Event_SetProgrammableSectionFlag(SaiNode.Schema.SD.ControlButton control, Saitek.ProfileControl.StoredProfiles.Profile profile)
         {
-            foreach (KeyValuePair<int, Zalvazo.RATPro.ControlAssignment> kvp in RatDWSInterface.Instance.ControlAssignments)
+            foreach (KeyValuePair<int, Saitek.RATPro.ControlAssignment> kvp in RatDWSInterface.Instance.ControlAssignments)
             {
                 if (kvp.Value.Id != control.Hid)
                     continue;
@@ -209,9 +210,9 @@ namespace RATDWS.Pages.Programming
                 int ControlAssignmentKey = kvp.Key;
 
                 if (control.Latched)
-                    profile.ProgrammableSections[ControlAssignmentKey].SectionFlags |= Zalvazo.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
+                    profile.ProgrammableSections[ControlAssignmentKey].SectionFlags |= Saitek.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
                 else
-                    profile.ProgrammableSections[ControlAssignmentKey].SectionFlags &= ~Zalvazo.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
+                    profile.ProgrammableSections[ControlAssignmentKey].SectionFlags &= ~Saitek.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
             }
         }
 
@@ -257,7 +258,7 @@ namespace RATDWS.Pages.Programming
         /// 255 lies outside the 1 to 5 range used by the profile indicator.
         /// </summary>
         private byte m_selectedProfile = 255;
-        private Zalvazo.ProfileControl.StoredProfiles.Profile m_storedProfile = new Zalvazo.ProfileControl.StoredProfiles.Profile(14);
+        private Saitek.ProfileControl.StoredProfiles.Profile m_storedProfile = new Saitek.ProfileControl.StoredProfiles.Profile(14);
         private Boolean mDeviceAvailable;
 
         #endregion Data

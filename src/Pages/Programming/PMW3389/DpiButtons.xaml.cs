@@ -4,14 +4,14 @@ using System.Windows;
 using System.Windows.Controls;
 using Pr0fileEditorForms;
 using System.Xml;
-using Zalvazo.Devices;
+using Saitek.Devices;
 
 namespace RATDWS.Pages.Programming.PMW3389
 {
     /// <summary>
     /// Interaction logic for DpiButtons.xaml
     /// </summary>
-    public partial class DpiButtons : UserControl, Zalvazo.RATPro.IProfileSetting
+    public partial class DpiButtons : UserControl, Saitek.RATPro.IProfileSetting
     {
         #region Constructor/Destructor
 
@@ -29,7 +29,7 @@ namespace RATDWS.Pages.Programming.PMW3389
         /// Without the removal, an old mapping would keep reloading this control. Null is accepted,
         /// but the other members then dereference it.
         /// </summary>
-        public Zalvazo.Devices.FeatureMapping SettingReference
+        public Saitek.Devices.FeatureMapping SettingReference
         {
             get { return m_featureMapping; }
             set
@@ -77,6 +77,8 @@ namespace RATDWS.Pages.Programming.PMW3389
 
             // dpi cycle
             w_dpiCycleTitle.Content = Localize.DpiCycle.ToUpper();
+            w_dpiUpTitle.Content = Localize.DpiUp.ToUpper();
+            w_dpiDownTitle.Content = Localize.DpiDown.ToUpper();
 
             w_description.Text = Localize.DpiButtons_FeatureMap_Description; 
 
