@@ -524,6 +524,8 @@ namespace RATDWS {
 
             RatDWSInterface.Instance.ProfileDeviceUpdated -=
                 Event_ProfileDeviceUpdated;
+            RatDWSInterface.Instance.WirelessDeviceUpdated -=
+                this.Event_WirelessDeviceUpdated;
             RatDWSInterface.Instance.FactoryReset -=
                 this.Event_FactoryReset;
             RatDWSInterface.Instance.Dispose();
