@@ -340,13 +340,11 @@ namespace RATDWS {
         private void SetupDependencies()
         {
             this.m_urlService = new SaitekUrlLauncher();
-            // These identifiers match the vendor and product numbers passed to the update check in
-            // CheckForUpdates; change both together.
             this.m_hardwareService =
                    new RatDWSProfiledDeviceHardwareService()
                    {
-                       Pid = 3081,
-                       Vid = 1848
+                       Pid = RatDWSInterface.ProductId,
+                       Vid = RatDWSInterface.VendorId
                    };
         }
 
@@ -408,8 +406,8 @@ namespace RATDWS {
             Version appVersion = Assembly.GetCallingAssembly().GetName().Version;
             this.m_update.CheckForUpdatedPackage(
                 Resources.PackageUpdateUrl, 
-                1848, 
-                3081, 
+                RatDWSInterface.VendorId, 
+                RatDWSInterface.ProductId, 
                 appVersion, 
                 PackageUpdate.PackageType.Driver);
         }

@@ -18,8 +18,8 @@ namespace RATDWS {
         /// </summary>
         public const string RATDWS_ALIAS = "RATDWS";
 
-        private const int VendorId = 1848;
-        private const int ProductId = 3081;
+        internal const int VendorId = 1848;
+        internal const int ProductId = 3081;
 
         private const byte ReportId = 1;
         private const byte CommandFirmwareVersion = 2;
