@@ -215,12 +215,12 @@ namespace RATDWS {
 
             _mainstream = new Saitek.Branding.Mainstream.Mainstream(RatDWSInterface.RATDWS_ALIAS);
             _mainstream.DeviceLogo = Resources.RATDWS_logo;
-            _mainstream.Explorer.Mediator = (Saitek.Branding.Mainstream.Profiles.ClassicProfile)mediator;
+            _mainstream.Explorer.Mediator = mediator;
             // Setting the Mainstream class to not allow clearing as a button doesn't exist for it.
             _mainstream.ClearButton.Visibility = Visibility.Collapsed;
             _mainstream.Explorer.ProfileRootDirectory = Controller.ControllerProfileDirectory;
             _mainstream.Explorer.ProfileLinksFilename = Controller.ProfileLinksFilename;
-            _mainstream.Explorer.Mediator = (Saitek.Branding.Mainstream.Profiles.ClassicProfile)mediator;
+            _mainstream.Explorer.Mediator = mediator;
             _mainstream.Explorer.DefaultProfileData = Resources.Default;
 
             // Starts with the not-detected warning shown; SetTopWarning replaces it once device
@@ -329,7 +329,7 @@ namespace RATDWS {
         /// <returns>MessageBox used to display the dialog.</returns>
         internal static Saitek.Branding.Mainstream.MessageBox MessageBox(string title, string text)
         {
-            return (Saitek.Branding.Mainstream.MessageBox.Show(title, text));
+            return Saitek.Branding.Mainstream.MessageBox.Show(title, text);
         }
 
 

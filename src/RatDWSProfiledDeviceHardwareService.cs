@@ -1,6 +1,5 @@
 namespace RATDWS {
 
-    using RATDWS;
     using Saitek.Branding.Mainstream.Services.Hardware;
     using Saitek.Devices;
     using Saitek.RATPro;
