@@ -180,17 +180,14 @@ namespace RATDWS.Pages.Programming
                 if (kvp.Value.Id != control.Hid)
                     continue;
 
-                int ControlAssignmentKey = kvp.Key;
-                Saitek.RATPro.ControlAssignment ControlAssignmentValue = kvp.Value;
-
-                switch (ControlAssignmentValue.Role)
+                switch (kvp.Value.Role)
                 {
                     case SaiNode.Schema.SD.PersistRole.EnumRoleType.eCommand:
-                        profile.ProgrammableSections[ControlAssignmentKey].Assignment = control.Command((uint)ControlAssignmentValue.Band);
+                        profile.ProgrammableSections[kvp.Key].Assignment = control.Command((uint)kvp.Value.Band);
                         break;
 
                     case SaiNode.Schema.SD.PersistRole.EnumRoleType.eDirectional:
-                        profile.ProgrammableSections[ControlAssignmentKey].Assignment = SaiNode.Schema.SD.Directional.GetCommand(control, ControlAssignmentValue.DirectionalAxis);
+                        profile.ProgrammableSections[kvp.Key].Assignment = SaiNode.Schema.SD.Directional.GetCommand(control, kvp.Value.DirectionalAxis);
                         break;
                 }
             }
@@ -207,12 +204,10 @@ namespace RATDWS.Pages.Programming
                 if (kvp.Value.Id != control.Hid)
                     continue;
 
-                int ControlAssignmentKey = kvp.Key;
-
                 if (control.Latched)
-                    profile.ProgrammableSections[ControlAssignmentKey].SectionFlags |= Saitek.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
+                    profile.ProgrammableSections[kvp.Key].SectionFlags |= Saitek.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
                 else
-                    profile.ProgrammableSections[ControlAssignmentKey].SectionFlags &= ~Saitek.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
+                    profile.ProgrammableSections[kvp.Key].SectionFlags &= ~Saitek.ProfileControl.StoredProfiles.ProgrammableSection.Flags.Toggle;
             }
         }
 

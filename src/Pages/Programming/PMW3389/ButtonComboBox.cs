@@ -225,11 +225,9 @@ namespace RATDWS.Pages.Programming.PMW3389
         /// </summary>
         private void Event_ButtonSelect_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            Image selectedImage = GetSelectedImage();
+            m_selectedImage = GetSelectedImage();
 
-            m_selectedImage = selectedImage;
-
-            ButtonId = (RatDWSInterface.ButtonId) selectedImage.Tag;
+            ButtonId = (RatDWSInterface.ButtonId) m_selectedImage.Tag;
         }
 
         #endregion Delegates
